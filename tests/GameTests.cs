@@ -39,7 +39,7 @@ public class GameTests
 
     static void Pass(Avatar avatar, int arches)
     {
-        while (avatar.scoreNrOfArch < arches)
+        for (int i = 0; i < 5000 && avatar.scoreNrOfArch < arches; i++)
         {
             Engine.Frame();
         }
