@@ -16,6 +16,7 @@ namespace UnityEngine.Advertisements
     public static class Advertisement
     {
         public static ShowResult result = ShowResult.Finished;
+
         public static void Initialize(string gameId)
         {
         }

@@ -13,22 +13,21 @@ namespace UnityEngine
         {
             live.Clear();
             sceneBuilder(level);
-            Each(new List<Component>(live), "Awake");
+            Each(new List<Component>(live), script => script.Call("Awake"));
         }
 
         public static void Frame()
         {
             List<Component> now = new List<Component>(live);
-            foreach (Component component in now)
+            Each(now, script =>
             {
-                MonoBehaviour script = component as MonoBehaviour;
-                if (script != null && !script.started && Runs(script))
+                if (!script.started)
                 {
                     script.started = true;
                     script.Call("Start");
                 }
-            }
-            Each(now, "FixedUpdate");
+            });
+            Each(now, script => script.Call("FixedUpdate"));
             foreach (Component component in now)
             {
                 Rigidbody body = component as Rigidbody;
@@ -37,17 +36,10 @@ namespace UnityEngine
                     body.transform.position = body.transform.position + body.velocity * Time.fixedDeltaTime;
                 }
             }
-            Each(now, "Update");
+            Each(now, script => script.Call("Update"));
             frames++;
             Time.time = frames * Time.fixedDeltaTime;
-            foreach (Component component in now)
-            {
-                MonoBehaviour script = component as MonoBehaviour;
-                if (script != null && Runs(script))
-                {
-                    script.RunInvokes();
-                }
-            }
+            Each(now, script => script.RunInvokes());
         }
 
         public static void Run(float seconds)
@@ -59,14 +51,14 @@ namespace UnityEngine
             }
         }
 
-        static void Each(List<Component> now, string method)
+        static void Each(List<Component> now, System.Action<MonoBehaviour> call)
         {
             foreach (Component component in now)
             {
                 MonoBehaviour script = component as MonoBehaviour;
                 if (script != null && Runs(script))
                 {
-                    script.Call(method);
+                    call(script);
                 }
             }
         }
