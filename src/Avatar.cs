@@ -60,6 +60,9 @@ public class Avatar : MonoBehaviour
 
     private void Awake()
     {
+        // The first spawned arch goes 100 units past the template, and each later one another 100
+        // further on.
+        ArchSupportlastPositionZ = ArchSupport.transform.localPosition.z + 100;
 
         // The "reload" flag is set by ReloadScene when the run should restart straight away. It is
         // cleared here so only this one load auto-starts, then the play button is pressed in code.
@@ -107,6 +110,7 @@ public class Avatar : MonoBehaviour
         // Stops the speed-growth cycle and any pending hint timers so nothing speeds up or changes
         // while the game-over page is shown.
         CancelInvoke();
+        speedFunGrowingTemp = 0;
 
         IsPlayingPageSpeedAnimator.enabled = false;
         _audioSource.Stop();
@@ -142,10 +146,10 @@ public class Avatar : MonoBehaviour
 
         speed = lastSpeed;
         // Clears the obstacles on the first three arches so a continued run is not hit again at
-        // once. Needs at least three children, each with a "CollisionObs" child.
-        Destroy(ArchSupports.transform.GetChild(0).gameObject.transform.Find("CollisionObs").gameObject);
-        Destroy(ArchSupports.transform.GetChild(1).gameObject.transform.Find("CollisionObs").gameObject);
-        Destroy(ArchSupports.transform.GetChild(2).gameObject.transform.Find("CollisionObs").gameObject);
+        // once. Needs at least three children; one already cleared is skipped.
+        Destroy(ArchSupports.transform.GetChild(0).gameObject.transform.Find("CollisionObs")?.gameObject);
+        Destroy(ArchSupports.transform.GetChild(1).gameObject.transform.Find("CollisionObs")?.gameObject);
+        Destroy(ArchSupports.transform.GetChild(2).gameObject.transform.Find("CollisionObs")?.gameObject);
 
         Invoke("StartSpeedFunGrowing", 10);
         PlayTickTock(TickTock);
@@ -155,9 +159,6 @@ public class Avatar : MonoBehaviour
     #region Start
     void Start()
     {
-        // The first spawned arch goes 100 units past the template, and each later one another 100
-        // further on.
-        ArchSupportlastPositionZ = ArchSupport.transform.localPosition.z + 100;
         newObstaclesCreate();
         newObstaclesCreate();
 
@@ -364,7 +365,7 @@ public class Avatar : MonoBehaviour
             transform.position = new Vector3(originalMag, originalMag2, transform.position.z);
             FollowCameraRb.gameObject.transform.position = new Vector3(originalMag, originalMag2, transform.position.z);
 
-            fixupdateTime = (60 * (Time.fixedDeltaTime * CameraSpeed));
+            fixupdateTime = (60 * (Time.deltaTime * CameraSpeed));
             // The weapon tilts twice as fast as the tube turns and stops at a total of ±50.
             float weaponFixupdateTime = fixupdateTime * 2;
 
@@ -399,7 +400,7 @@ public class Avatar : MonoBehaviour
         }
 
         // With no input the weapon tilts back toward zero tilt at the same doubled rate.
-        float fixupdateTimeRotationBack = (60 * (Time.fixedDeltaTime * CameraSpeed)) * 2;
+        float fixupdateTimeRotationBack = (60 * (Time.deltaTime * CameraSpeed)) * 2;
 
         if (CameraMoving == 0 && weaponRotation > 0)
         {

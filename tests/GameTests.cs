@@ -15,6 +15,7 @@ public class GameTests
         PlayerPrefs.DeleteAll();
         Input.buttons.Clear();
         Advertisement.result = ShowResult.Finished;
+        Time.deltaTime = Time.fixedDeltaTime;
         Console.SetOut(output);
     }
 
@@ -123,6 +124,11 @@ public class GameTests
         Program.Command("release");
         Engine.Run(1);
         Assert.InRange(weapon.eulerAngles.z, -7.2f, 7.2f);
+        Time.deltaTime = 0.01f;
+        Program.Command("hold right");
+        Engine.Run(1);
+        Assert.Equal(0, avatar.transform.eulerAngles.z, 1);
+        Assert.Equal(1 / 6f, avatar.transform.position.x, 4);
     }
 
     [Fact]
@@ -228,6 +234,9 @@ public class GameTests
             Assert.Null(Arch(avatar, i).Find("CollisionObs"));
         }
         Assert.NotNull(Arch(avatar, 3).Find("CollisionObs"));
+        Program.Command("hit");
+        Program.Command("continue");
+        Assert.True(avatar.isPlaying);
         foreach (string result in new[] { "skipped", "failed" })
         {
             Program.Command("hit");
@@ -254,6 +263,7 @@ public class GameTests
         for (int i = 1; i < 4; i++)
         {
             Assert.Equal(0, Arch(avatar, i).Find("CollisionObs").childCount);
+            Assert.Equal(100 * i, Arch(avatar, i).localPosition.z);
         }
         Assert.Equal(2, Arch(avatar, 4).Find("CollisionObs").childCount);
 

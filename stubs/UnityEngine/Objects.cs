@@ -41,6 +41,10 @@ namespace UnityEngine
         public static void Destroy(Object obj)
         {
             GameObject gameObject = (GameObject)obj;
+            if (gameObject == null)
+            {
+                return;
+            }
             gameObject.transform.SetParent(null);
             Engine.Forget(gameObject);
         }
