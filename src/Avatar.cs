@@ -348,76 +348,76 @@ public class Avatar : MonoBehaviour
         if (CameraMoving != 0)
         {
 
-            float fixupdateTime = Time.deltaTime * CameraSpeed;
+            float turnStep = Time.deltaTime * CameraSpeed;
             if (CameraMoving == 1)
             {
-                CameraTimeCounter += fixupdateTime;
+                CameraTimeCounter += turnStep;
             }
             else
             {
-                CameraTimeCounter -= fixupdateTime;
+                CameraTimeCounter -= turnStep;
             }
             // CameraTimeCounter is an angle in radians. Avatar and camera move on a circle of
             // radius 1/6 around the tube axis.
-            float originalMag = Mathf.Cos(CameraTimeCounter) / 6;
-            float originalMag2 = Mathf.Sin(CameraTimeCounter) / 6;
+            float orbitX = Mathf.Cos(CameraTimeCounter) / 6;
+            float orbitY = Mathf.Sin(CameraTimeCounter) / 6;
 
-            transform.position = new Vector3(originalMag, originalMag2, transform.position.z);
-            FollowCameraRb.gameObject.transform.position = new Vector3(originalMag, originalMag2, transform.position.z);
+            transform.position = new Vector3(orbitX, orbitY, transform.position.z);
+            FollowCameraRb.gameObject.transform.position = new Vector3(orbitX, orbitY, transform.position.z);
 
-            fixupdateTime = (60 * (Time.deltaTime * CameraSpeed));
+            turnStep = (60 * (Time.deltaTime * CameraSpeed));
             // The weapon tilts twice as fast as the tube turns and stops at a total of ±50.
-            float weaponFixupdateTime = fixupdateTime * 2;
+            float weaponTurnStep = turnStep * 2;
 
             if (CameraMoving == 1)
             {
-                transform.eulerAngles += new Vector3(0, 0, fixupdateTime);
-                FollowCameraRb.gameObject.transform.eulerAngles += new Vector3(0, 0, fixupdateTime);
+                transform.eulerAngles += new Vector3(0, 0, turnStep);
+                FollowCameraRb.gameObject.transform.eulerAngles += new Vector3(0, 0, turnStep);
 
                 if (Weapons[weaponId].activeInHierarchy && weaponRotation > -50)
                 {
                     Weapons[weaponId].transform.Rotate(
-                        WeaponsVector3[weaponId].x * (weaponFixupdateTime * WeaponsVector2[weaponId].x),
-                        WeaponsVector3[weaponId].y * (weaponFixupdateTime * WeaponsVector2[weaponId].x),
-                        WeaponsVector3[weaponId].z * (weaponFixupdateTime * WeaponsVector2[weaponId].x));
-                    weaponRotation -= weaponFixupdateTime;
+                        WeaponsVector3[weaponId].x * (weaponTurnStep * WeaponsVector2[weaponId].x),
+                        WeaponsVector3[weaponId].y * (weaponTurnStep * WeaponsVector2[weaponId].x),
+                        WeaponsVector3[weaponId].z * (weaponTurnStep * WeaponsVector2[weaponId].x));
+                    weaponRotation -= weaponTurnStep;
                 }
             }
             else
             {
-                transform.eulerAngles -= new Vector3(0, 0, fixupdateTime);
-                FollowCameraRb.gameObject.transform.eulerAngles -= new Vector3(0, 0, fixupdateTime);
+                transform.eulerAngles -= new Vector3(0, 0, turnStep);
+                FollowCameraRb.gameObject.transform.eulerAngles -= new Vector3(0, 0, turnStep);
 
                 if (Weapons[weaponId].activeInHierarchy && weaponRotation < 50)
                 {
                     Weapons[weaponId].transform.Rotate(
-                        WeaponsVector3[weaponId].x * (weaponFixupdateTime * WeaponsVector2[weaponId].y),
-                        WeaponsVector3[weaponId].y * (weaponFixupdateTime * WeaponsVector2[weaponId].y),
-                        WeaponsVector3[weaponId].z * (weaponFixupdateTime * WeaponsVector2[weaponId].y));
-                    weaponRotation += weaponFixupdateTime;
+                        WeaponsVector3[weaponId].x * (weaponTurnStep * WeaponsVector2[weaponId].y),
+                        WeaponsVector3[weaponId].y * (weaponTurnStep * WeaponsVector2[weaponId].y),
+                        WeaponsVector3[weaponId].z * (weaponTurnStep * WeaponsVector2[weaponId].y));
+                    weaponRotation += weaponTurnStep;
                 }
             }
         }
 
         // With no input the weapon tilts back toward zero tilt at the same doubled rate.
-        float fixupdateTimeRotationBack = (60 * (Time.deltaTime * CameraSpeed)) * 2;
+        float weaponTurnStepBack = (60 * (Time.deltaTime * CameraSpeed)) * 2;
 
         if (CameraMoving == 0 && weaponRotation > 0)
         {
             Weapons[weaponId].transform.Rotate(
-                WeaponsVector3[weaponId].x * (fixupdateTimeRotationBack * WeaponsVector2[weaponId].x),
-                WeaponsVector3[weaponId].y * (fixupdateTimeRotationBack * WeaponsVector2[weaponId].x),
-                WeaponsVector3[weaponId].z * (fixupdateTimeRotationBack * WeaponsVector2[weaponId].x));
-            weaponRotation -= fixupdateTimeRotationBack;
+                WeaponsVector3[weaponId].x * (weaponTurnStepBack * WeaponsVector2[weaponId].x),
+                WeaponsVector3[weaponId].y * (weaponTurnStepBack * WeaponsVector2[weaponId].x),
+                WeaponsVector3[weaponId].z * (weaponTurnStepBack * WeaponsVector2[weaponId].x));
+            weaponRotation -= weaponTurnStepBack;
         }
 
         if (CameraMoving == 0 && weaponRotation < 0)
         {
             Weapons[weaponId].transform.Rotate(
-                WeaponsVector3[weaponId].x * (fixupdateTimeRotationBack * WeaponsVector2[weaponId].y),
-                WeaponsVector3[weaponId].y * (fixupdateTimeRotationBack * WeaponsVector2[weaponId].y),
-                WeaponsVector3[weaponId].z * (fixupdateTimeRotationBack * WeaponsVector2[weaponId].y));
-            weaponRotation += fixupdateTimeRotationBack;
+                WeaponsVector3[weaponId].x * (weaponTurnStepBack * WeaponsVector2[weaponId].y),
+                WeaponsVector3[weaponId].y * (weaponTurnStepBack * WeaponsVector2[weaponId].y),
+                WeaponsVector3[weaponId].z * (weaponTurnStepBack * WeaponsVector2[weaponId].y));
+            weaponRotation += weaponTurnStepBack;
         }
         #endregion
     }
