@@ -228,17 +228,17 @@ public class Avatar : MonoBehaviour
         spanedObj.SetActive(true);
     }
 
-    Color32 GetColor(int random)
+    Color32 GetColor(int index)
     {
 
         // Folds large indexes back into the table: 10 gives 10 - 8 - 1 = 1. Negative values, such
         // as -1 when the base is 0 and fewer than three arches exist, fall to the default white.
-        if (random > 8)
+        if (index > 8)
         {
-            random = random - random / 8 * 8 - 1;
+            index = index - index / 8 * 8 - 1;
         }
 
-        switch (random)
+        switch (index)
         {
             case 0:
                 return new Color32(255, 89, 47, 0);
