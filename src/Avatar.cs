@@ -468,9 +468,9 @@ public class Avatar : MonoBehaviour
     }
 
     #region Button Function
-    public void isPlayingFun(bool Bool)
+    public void isPlayingFun(bool playing)
     {
-        isPlaying = Bool;
+        isPlaying = playing;
 
         // A fresh start begins at 2, so the first counted arch is 3 and its colour index is 3/3 -
         // 1 = 0, the base colour.
@@ -560,16 +560,16 @@ public class Avatar : MonoBehaviour
     }
 
 
-    public void VideoAdsShowCallBack(bool fun)
+    public void VideoAdsShowCallBack(bool restart)
     {
         ShowOptions ShowOptionsTemp = new ShowOptions();
-        if (fun)
+        if (restart)
         {
             ShowOptionsTemp.resultCallback = HandleResultCallBack;
         }
         else
         {
-            ShowOptionsTemp.resultCallback = HandleResultCallBack2;
+            ShowOptionsTemp.resultCallback = HandleContinueCallBack;
         }
 
         Advertisement.Show("rewardedVideo", ShowOptionsTemp);
@@ -596,7 +596,7 @@ public class Avatar : MonoBehaviour
                 break;
         }
     }
-    private void HandleResultCallBack2(ShowResult obj)
+    private void HandleContinueCallBack(ShowResult obj)
     {
         switch (obj)
         {
